@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Start game.
+/// </summary>
+public class btn_StartGame : Button
+{
+	[SerializeField]
+	private GameStartup sc_GameStartup;
+	
+	public override void PerfromTransition(){
+		base.PerfromTransition();
+		
+		// Only raises a flag; GameStartup is left to act on it.
+		sc_GameStartup.StartGame = true;
+	}
+}
