@@ -147,7 +147,7 @@ public class AudioManager : MonoBehaviour
 		}
 
 		main_ASource.mute = Mute_Music;
-		secondary_ASource.mute = Mute_SoundFX;
+		secondary_ASource.mute = Mute_Music;
 	}
 
 

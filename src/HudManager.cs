@@ -38,9 +38,9 @@ public class HudManager : MonoBehaviour
 
         if (Application.loadedLevelName == "Level_1")
         {
-            // A value of 1 marks the first launch and is changed to 2, so help shows once. Any
-            // other value, including a missing key (0), goes straight to the objective.
-            if (PlayerPrefs.GetInt("app_first_open") == 1)
+            // A missing key (read as 1) marks the first launch and is changed to 2, so help shows
+            // once. Any other value goes straight to the objective.
+            if (PlayerPrefs.GetInt("app_first_open", 1) == 1)
             {
                 Debug.Log("1");
                 // This is the first time you are being asked to open this application

@@ -22,9 +22,9 @@ public class OptionsScreen : MonoBehaviour
         analytics = GameObject.Find("Analytics").GetComponent<AnalyticsHelper>();
         achievement = GameObject.Find("SessionM").GetComponent<SessionM_Achievements>();
 
-        // Stored 0 means on and 1 off; a missing key defaults to 1, off. Only startsActive is set,
-        // which gives the toggles their initial state.
-        if (PlayerPrefs.GetInt("app_music_volume", 1) == 0)
+        // Stored 0 means on and 1 off; a missing key defaults to 0, on, as AudioManager reads it.
+        // Only startsActive is set, which gives the toggles their initial state.
+        if (PlayerPrefs.GetInt("app_music_volume", 0) == 0)
         {
             MusicOn.startsActive = true;            
             MusicOff.startsActive = false;
@@ -35,7 +35,7 @@ public class OptionsScreen : MonoBehaviour
             MusicOff.startsActive = true;
         }
 
-        if (PlayerPrefs.GetInt("app_soundfx_volume", 1) == 0)
+        if (PlayerPrefs.GetInt("app_soundfx_volume", 0) == 0)
         {
             SoundFxOn.startsActive = true;
             SoundFxOff.startsActive = false;

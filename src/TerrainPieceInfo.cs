@@ -49,7 +49,7 @@ public class TerrainPieceInfo : MonoBehaviour {
 		}
 		
 		usingPrefabs = true;
-		int randomPrefab = Random.Range(0, Prefabs.childCount - 1);
+		int randomPrefab = Random.Range(0, Prefabs.childCount);
 		
 		Prefabs.GetChild(randomPrefab).gameObject.SetActive(true);
 		// Remembered so that Deactivate_Prefab hides exactly this child.
@@ -77,7 +77,7 @@ public class TerrainPieceInfo : MonoBehaviour {
 		}
 		
 		usingPowerUps = true;
-		int randomPowerUp = Random.Range(0, PowerUps.childCount - 1);
+		int randomPowerUp = Random.Range(0, PowerUps.childCount);
 		
 		PowerUps.GetChild(randomPowerUp).gameObject.SetActive(true);
 		// Remembered so that Deactivate_PowerUp hides exactly this child.

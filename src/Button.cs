@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Base for controls that act once when pressed; ButtonManager calls PerfromTransition on the
+/// frame a touch begins on the collider.
+/// </summary>
+public abstract class Button : MonoBehaviour {
+	
+	public virtual void Start(){
+		
+	}
+	public virtual void PerfromTransition(){
+		
+	}
+}
