@@ -4,9 +4,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// The slope goes down in steps, since plain box colliders cannot slope.
-	const float StepWidth = 30f, StepDrop = 12f;
-
 	#region Level
 	static void Level(int number)
 	{
@@ -166,27 +163,26 @@ public static partial class Scenes
 		Set(skiGates, "RedGate", GatePrefab("Red Gate", "gate_red"));
 		GameObject gate = EngineHost.Prefab(Obj("Gate"));
 		gate.AddComponent<Gate>();
-		GameObject rock = EngineHost.Prefab(Hit<Obstacle>("Rock", null, 0f));
-		GameObject tree = EngineHost.Prefab(Hit<Obstacle>("Tree", null, 0f));
+		GameObject rock = EngineHost.Prefab(Hit<Obstacle>("Rock", null, 0f, 0f));
+		GameObject tree = EngineHost.Prefab(Hit<Obstacle>("Tree", null, 0f, 0f));
 		tree.GetComponent<Obstacle>().obstacleType = Obstacle.ObstacleType.Tree;
 
-		// The start piece is long enough for a run and carries one of each thing on the slope.
-		GameObject startPiece = Piece("Start Piece", 10);
-		Hit<Obstacle>("Rock", startPiece, StepWidth + 15f);
-		Hit<PowerUp>("Boost", startPiece, 3f * StepWidth + 15f);
-		Obj("Gate 1", startPiece, StepWidth * 0.5f, 0.5f, 0f).AddComponent<Gate>();
-		Obj("Gate 2", startPiece, 2f * StepWidth + 10f, -2f * StepDrop + 0.5f, 0f).AddComponent<Gate>();
-		Fence(startPiece, 4f * StepWidth + 10f, -4f * StepDrop);
-		GameObject modObject = Obj("Mod Object", startPiece, 5f * StepWidth + 10f, -5f * StepDrop + 0.5f, 0f);
+		// Long enough for a run, with a cliff to flip off, and one of each thing on the slope.
+		GameObject startPiece = Piece("Start Piece", Step(60f, 0f), Step(60f, -3f), Step(60f, -6f), Step(60f, -9f), Step(160f, -39f), Step(60f, -42f));
+		Obj("Gate 1", startPiece, 20f, 0.5f, 0f).AddComponent<Gate>();
+		Hit<Obstacle>("Rock", startPiece, 45f, 0f);
+		Hit<PowerUp>("Boost", startPiece, 100f, -3f);
+		Obj("Gate 2", startPiece, 130f, -5.5f, 0f).AddComponent<Gate>();
+		Fence(startPiece, 150f, -6f);
+		GameObject modObject = Obj("Mod Object", startPiece, 200f, -8.5f, 0f);
 		TerrainModObject mod = modObject.AddComponent<TerrainModObject>();
-		mod.PowerUp = Hit<PowerUp>("Glide", modObject, 0f);
+		mod.PowerUp = Hit<PowerUp>("Glide", modObject, 0f, -0.5f);
 		mod.PowerUp.GetComponent<PowerUp>().powerUpType = PowerUp.PowerUpType.Glide;
-		mod.PowerUp.transform.localPosition = Vector3.zero;
 		mod.RISECampaign = Obj("Rise Campaign", modObject);
-		Obj("Aerial Coins", startPiece, 6f * StepWidth + 10f, -6f * StepDrop + 4f, 0f).AddComponent<AerialCoins>();
+		Obj("Aerial Coins", startPiece, 300f, -30f, 0f).AddComponent<AerialCoins>();
 		manager.StartTerrainPiece = startPiece.GetComponent<TerrainPieceInfo>();
 
-		GameObject finish = Piece("Finish Piece", 1, 80f);
+		GameObject finish = Piece("Finish Piece", Step(80f, 0f));
 		GameObject line = Obj("Finish Line", finish, 10f, 2f, 0f);
 		line.tag = "FinishLine";
 		BoxCollider lineCollider = line.AddComponent<BoxCollider>();
@@ -197,17 +193,19 @@ public static partial class Scenes
 		// No script sets it at run time: the level's inspector ticks it, so the finish follows the start piece.
 		manager.FinishLine = true;
 
-		GameObject slopeA = Piece("Slope A", 3);
-		Obj("Gate", slopeA, 20f, 0.5f, 0f).AddComponent<Gate>();
-		Modifiers(slopeA, 1, "Rock", "Tree");
-		GameObject slopeB = Piece("Slope B", 2);
-		Fence(slopeB, 40f, -StepDrop);
-		Modifiers(slopeB, 1, "Tree");
-		Modifiers(slopeB, 2, "Glide", "Invulnerability");
-		GameObject slopeC = Piece("Slope C", 4);
+		GameObject slopeA = Piece("Slope A", Step(30f, 0f), Step(30f, -3f), Step(30f, -6f));
+		Obj("Gate", slopeA, 50f, -2.5f, 0f).AddComponent<Gate>();
+		Modifiers(slopeA, "Prefabs", Hit<Obstacle>("Rock", slopeA, 25f, 0f), Hit<Obstacle>("Tree", slopeA, 25f, 0f));
+		GameObject slopeB = Piece("Slope B", Step(60f, 0f), Step(60f, -3f));
+		Fence(slopeB, 80f, -3f);
+		Modifiers(slopeB, "Prefabs", Hit<Obstacle>("Tree", slopeB, 25f, 0f));
+		Modifiers(slopeB, "PowerUps", Hit<PowerUp>("Glide", slopeB, 40f, 0f), Hit<PowerUp>("Invulnerability", slopeB, 40f, 0f));
+		GameObject slopeC = Piece("Slope C", Step(40f, 0f), Step(80f, -20f));
 		for (int i = 0; i < 3; i++) manager.TerrainPieces.AddRange(new[] { slopeA, slopeB, slopeC });
-		GameObject breakUp = Piece("Break Up", 1, 6f);
+		GameObject breakUp = Piece("Break Up", Step(6f, 0f));
+		// Flat: it only parts two slope pieces.
 		breakUp.GetComponent<TerrainPieceInfo>().isBreakUp = true;
+		breakUp.GetComponent<TerrainPieceInfo>().TopRightPosition = new Vector3(6f, 0f, 0f);
 		manager.TerrainBreakUpPiece = breakUp;
 
 		TerrainModifier modifier = Obj("Terrain Modifier").AddComponent<TerrainModifier>();
@@ -228,24 +226,30 @@ public static partial class Scenes
 		return EngineHost.Prefab(gate);
 	}
 
-	// A piece inactive in its prefab, top-left corner at its origin, going down in steps; child 0
-	// holds the modifier lists.
-	static GameObject Piece(string name, int steps, float width = StepWidth)
+	static Vector2 Step(float width, float top) { return new Vector2(width, top); }
+
+	// A piece, inactive in its prefab, with its top-left corner at its origin and the next piece one
+	// step lower. Child 0 holds the modifier lists. The slope goes down in steps of plain boxes.
+	static GameObject Piece(string name, params Vector2[] steps)
 	{
 		GameObject piece = Obj(name);
 		TerrainPieceInfo info = piece.AddComponent<TerrainPieceInfo>();
-		info.TopRightPosition = new Vector3(steps * width, -steps * StepDrop, 0f);
 		Obj("Modifier", piece);
-		for (int i = 0; i < steps; i++)
-			Obj("Step " + (i + 1), piece, i * width + width / 2f, -i * StepDrop - 5f, 0f).AddComponent<BoxCollider>().size = new Vector3(width, 10f, 4f);
+		float x = 0f;
+		for (int i = 0; i < steps.Length; i++)
+		{
+			Obj("Step " + (i + 1), piece, x + steps[i].x / 2f, steps[i].y - 5f, 0f).AddComponent<BoxCollider>().size = new Vector3(steps[i].x, 10f, 4f);
+			x += steps[i].x;
+		}
+		info.TopRightPosition = new Vector3(x, steps[steps.Length - 1].y - 3f, 0f);
 		piece.SetActive(false);
 		return EngineHost.Prefab(piece);
 	}
 
-	// A trigger on a step of the piece at x.
-	static GameObject Hit<T>(string name, GameObject piece, float x) where T : ObjectToHit
+	// A trigger standing on the step whose top is at y.
+	static GameObject Hit<T>(string name, GameObject piece, float x, float top) where T : ObjectToHit
 	{
-		GameObject go = Obj(name, piece, x, -Mathf.FloorToInt(x / StepWidth) * StepDrop + 0.5f, 0f);
+		GameObject go = Obj(name, piece, x, top + 0.5f, 0f);
 		BoxCollider box = go.AddComponent<BoxCollider>();
 		box.isTrigger = true;
 		box.size = new Vector3(1f, 1f, 4f);
@@ -253,26 +257,26 @@ public static partial class Scenes
 		return go;
 	}
 
-	// Objects that the piece shows one of: list 1 holds obstacles, list 2 power-ups.
-	static void Modifiers(GameObject piece, int list, params string[] names)
+	// Objects that the piece shows one of, hidden until Terrain_Manager picks one.
+	static void Modifiers(GameObject piece, string list, params GameObject[] objects)
 	{
 		TerrainPieceInfo info = piece.GetComponent<TerrainPieceInfo>();
-		GameObject holder = Obj(list == 1 ? "Prefabs" : "PowerUps", piece.transform.GetChild(0).gameObject);
-		foreach (string name in names)
+		GameObject holder = Obj(list, piece.transform.GetChild(0).gameObject);
+		foreach (GameObject go in objects)
 		{
-			GameObject go = list == 1 ? Hit<Obstacle>(name, piece, 45f) : Hit<PowerUp>(name, piece, 15f);
 			go.transform.parent = holder.transform;
-			if (name == "Tree") go.GetComponent<Obstacle>().obstacleType = Obstacle.ObstacleType.Tree;
-			if (list == 2) go.GetComponent<PowerUp>().powerUpType = name == "Glide" ? PowerUp.PowerUpType.Glide : PowerUp.PowerUpType.Invulnerability;
+			if (go.name == "Tree") go.GetComponent<Obstacle>().obstacleType = Obstacle.ObstacleType.Tree;
+			if (go.name == "Glide") go.GetComponent<PowerUp>().powerUpType = PowerUp.PowerUpType.Glide;
+			if (go.name == "Invulnerability") go.GetComponent<PowerUp>().powerUpType = PowerUp.PowerUpType.Invulnerability;
 			go.SetActive(false);
 		}
-		if (list == 1) info.hasPrefabs = true;
-		else info.hasPowerUps = true;
+		info.hasPrefabs |= list == "Prefabs";
+		info.hasPowerUps |= list == "PowerUps";
 	}
 
-	static void Fence(GameObject piece, float x, float y)
+	static void Fence(GameObject piece, float x, float top)
 	{
-		GameObject fence = Obj("Fence", piece, x, y + 1f, 0f);
+		GameObject fence = Obj("Fence", piece, x, top + 1f, 0f);
 		Sprite2D(fence, 6f, 2f, "ski_game_logo_fence", "ski_game_rise_fence");
 		fence.AddComponent<LM_Fence>();
 	}

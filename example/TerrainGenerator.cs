@@ -26,7 +26,7 @@ public class TerrainGenerator : MonoBehaviour
 			float last;
 			if (piece.isBreakUp || (placedAt.TryGetValue(piece, out last) && last == x)) continue;
 			placedAt[piece] = x;
-			modifier.InstantiateModifier(modifier.PickRandomRule(), piece.transform.position + new Vector3(15f, 0.5f, 0f), piece.transform.GetChild(0).gameObject);
+			modifier.InstantiateModifier(modifier.PickRandomRule(), piece.transform.position + new Vector3(28f, 0.5f, 0f), piece.transform.GetChild(0).gameObject);
 		}
 	}
 }
