@@ -174,7 +174,7 @@ public static partial class Scenes
 		Hit<PowerUp>("Boost", startPiece, 100f, -3f);
 		Obj("Gate 2", startPiece, 130f, -5.5f, 0f).AddComponent<Gate>();
 		Fence(startPiece, 150f, -6f);
-		GameObject modObject = Obj("Mod Object", startPiece, 200f, -8.5f, 0f);
+		GameObject modObject = Obj("Mod Object", startPiece, 225f, -8.5f, 0f);
 		TerrainModObject mod = modObject.AddComponent<TerrainModObject>();
 		mod.PowerUp = Hit<PowerUp>("Glide", modObject, 0f, -0.5f);
 		mod.PowerUp.GetComponent<PowerUp>().powerUpType = PowerUp.PowerUpType.Glide;
