@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+	public enum Pivot { Left, Center }
 
 	public Color color = Color.white;
 	public Pivot pivot = Pivot.Center;

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public enum ActivityType { Achievement, Portal }
 
-public enum SessionState { Stopped, Initialized }
+public enum SessionState { Initialized }
 
 public enum UserAction { }
 

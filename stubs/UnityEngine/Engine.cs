@@ -114,13 +114,12 @@ namespace UnityEngine
 
 	public struct ContactPoint
 	{
-		public Vector3 point, normal;
+		public Vector3 point;
 	}
 
 	public class Collision
 	{
 		public ContactPoint[] contacts;
-		public Collider collider;
 	}
 
 	public static class Physics
@@ -169,7 +168,7 @@ namespace UnityEngine
 						if (!Overlap(b, s, 1e-4f)) continue;
 						if (s.max.y > b.min.y) rb.transform.position += new Vector3(0f, s.max.y - b.min.y, 0f);
 						if (rb.velocity.y < 0f) rb.velocity.y = 0f;
-						contact = new Collision { collider = solid, contacts = new[] { new ContactPoint { point = new Vector3(b.center.x, s.max.y, b.center.z), normal = Vector3.up } } };
+						contact = new Collision { contacts = new[] { new ContactPoint { point = new Vector3(b.center.x, s.max.y, b.center.z) } } };
 					}
 				if (contact != null) SendTo(rb.gameObject, "OnCollisionStay", contact);
 
@@ -218,7 +217,7 @@ namespace UnityEngine
 				Vector3 n = Vector3.zero;
 				float dir = axis == 0 ? ray.direction.x : axis == 1 ? ray.direction.y : ray.direction.z;
 				if (axis == 0) n.x = -Math.Sign(dir); else if (axis == 1) n.y = -Math.Sign(dir); else n.z = -Math.Sign(dir);
-				hitInfo = new RaycastHit { point = ray.origin + ray.direction * tmin, normal = n, distance = tmin, collider = c };
+				hitInfo = new RaycastHit { point = ray.origin + ray.direction * tmin, normal = n, collider = c };
 			}
 			return hitInfo.collider != null;
 		}
@@ -326,13 +325,12 @@ namespace UnityEngine
 		public Color color = Color.white;
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
-		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
 	}
 
 	public class Renderer : Component
 	{
 		Material _material;
-		public Material material { get { return _material ?? (_material = new Material()); } set { _material = value; } }
+		public Material material { get { return _material ?? (_material = new Material()); } }
 	}
 
 	public class TrailRenderer : Renderer

@@ -7,9 +7,8 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Infinity = float.PositiveInfinity;
-		public const float PI = (float)Math.PI;
-		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
+		public const float Deg2Rad = (float)Math.PI / 180f;
+		public const float Rad2Deg = 180f / (float)Math.PI;
 
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
@@ -22,7 +21,6 @@ namespace UnityEngine
 		}
 		public static float Sqrt(float v) { return (float)Math.Sqrt(v); }
 		public static float Abs(float v) { return Math.Abs(v); }
-		public static float Sin(float v) { return (float)Math.Sin(v); }
 		public static float Pow(float v, float p) { return (float)Math.Pow(v, p); }
 		public static int FloorToInt(float v) { return (int)Math.Floor(v); }
 		public static int CeilToInt(float v) { return (int)Math.Ceiling(v); }
@@ -239,9 +237,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point, normal;
-		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public static class Random

@@ -57,7 +57,6 @@ namespace UnityEngine
 			EngineHost.Add(this, typeof(Transform));
 			EngineHost.objects.Add(this);
 		}
-		public GameObject() : this("New Game Object") { }
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public bool activeSelf { get { return active; } }
@@ -76,7 +75,6 @@ namespace UnityEngine
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)EngineHost.Add(this, typeof(T)); }
-		public Component AddComponent(Type type) { return EngineHost.Add(this, type); }
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
 		public T[] GetComponentsInChildren<T>() where T : Component
@@ -100,7 +98,7 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
 		public Camera camera { get { return gameObject.camera; } }
@@ -198,7 +196,7 @@ namespace UnityEngine
 			get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
 			set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
