@@ -20,7 +20,7 @@ public static class Shell
 		switch (words[0])
 		{
 			case "load":
-				if (!EngineHost.LoadScene(rest)) EngineHost.Print("No scene named " + rest);
+				EngineHost.LoadScene(rest);
 				break;
 			case "wait": EngineHost.Run(Number(words[1])); break;
 			case "touch": EngineHost.Touch(Number(words[1]), Number(words[2]), Number(words[3])); break;

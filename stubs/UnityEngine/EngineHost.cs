@@ -12,8 +12,8 @@ namespace UnityEngine
 	{
 		public const float FrameTime = 0.02f;
 
-		// The host builds a scene's objects by name and answers false for a name it does not know.
-		public static Func<string, bool> SceneBuilder;
+		// The host gives what builds a scene's objects, or null for a name that it does not know.
+		public static Func<string, Action> SceneBuilder;
 		// The build's scene list, for LoadLevel(index).
 		public static List<string> Scenes = new List<string> { "Main Menu", "Level_1" };
 		public static readonly Dictionary<string, Object> Resources = new Dictionary<string, Object>();
@@ -61,14 +61,15 @@ namespace UnityEngine
 		public static bool LoadScene(string name)
 		{
 			pendingLevel = null;
+			Action build = SceneBuilder(name);
+			if (build == null) { Debug.LogError("Level '" + name + "' couldn't be loaded"); return false; }
 			foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.keep).ToList()) DestroyNow(g);
 			Application.loadedLevelName = name;
 			loading = true;
-			bool known;
-			try { known = SceneBuilder(name); }
+			try { build(); }
 			finally { loading = false; }
 			Activate(Live().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(m => !m.awoken).Cast<Component>().ToList());
-			return known;
+			return true;
 		}
 
 		public static void Frame()
