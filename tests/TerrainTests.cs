@@ -21,6 +21,7 @@ public class TerrainTests : Play
 		Assert.NotNull(Terrain.UsedTerrainPieces_List[1].transform.GetChild(0).Cast<Transform>().FirstOrDefault(t => t.name.EndsWith("(Clone)")));
 		Run("wait 50");
 		Assert.True(Terrain.UsedTerrainPieces_List.All(p => p.transform.position.x > 466f));
+		Assert.Contains(Terrain.UsedTerrainPieces_List, p => p.usingPrefabs && p.Prefabs.Cast<Transform>().Count(c => c.gameObject.activeSelf) == 1);
 		Assert.True(Terrain.UsedTerrainPieces_List.All(p => p.transform.position.x + p.MeshSize >= Find("Main Camera").transform.position.x - 7.5f - 200f - 20f));
 		Assert.Equal(9, Terrain.TerrainPiece_List.Count + Terrain.UsedTerrainPieces_List.Count(p => !p.isBreakUp));
 		Assert.True(Terrain.TerrainPiece_List.All(p => !p.usingPrefabs && !p.gameObject.activeSelf));
