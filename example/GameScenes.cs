@@ -165,7 +165,6 @@ public static partial class Scenes
 		gate.AddComponent<Gate>();
 		GameObject rock = EngineHost.Prefab(Hit<Obstacle>("Rock", null, 0f, 0f));
 		GameObject tree = EngineHost.Prefab(Hit<Obstacle>("Tree", null, 0f, 0f));
-		tree.GetComponent<Obstacle>().obstacleType = Obstacle.ObstacleType.Tree;
 
 		// Long enough for a run, with a cliff to flip off, and one of each thing on the slope.
 		GameObject startPiece = Piece("Start Piece", Step(60f, 0f), Step(60f, -3f), Step(60f, -6f), Step(60f, -9f), Step(160f, -39f), Step(60f, -42f));
@@ -177,7 +176,6 @@ public static partial class Scenes
 		GameObject modObject = Obj("Mod Object", startPiece, 225f, -8.5f, 0f);
 		TerrainModObject mod = modObject.AddComponent<TerrainModObject>();
 		mod.PowerUp = Hit<PowerUp>("Glide", modObject, 0f, -0.5f);
-		mod.PowerUp.GetComponent<PowerUp>().powerUpType = PowerUp.PowerUpType.Glide;
 		mod.RISECampaign = Obj("Rise Campaign", modObject);
 		Obj("Aerial Coins", startPiece, 300f, -30f, 0f).AddComponent<AerialCoins>();
 		manager.StartTerrainPiece = startPiece.GetComponent<TerrainPieceInfo>();
@@ -246,14 +244,16 @@ public static partial class Scenes
 		return EngineHost.Prefab(piece);
 	}
 
-	// A trigger standing on the step whose top is at y.
+	// A trigger standing on the step whose top is at y; its name is its kind ("Tree", "Glide").
 	static GameObject Hit<T>(string name, GameObject piece, float x, float top) where T : ObjectToHit
 	{
 		GameObject go = Obj(name, piece, x, top + 0.5f, 0f);
 		BoxCollider box = go.AddComponent<BoxCollider>();
 		box.isTrigger = true;
 		box.size = new Vector3(1f, 1f, 4f);
-		go.AddComponent<T>();
+		ObjectToHit hit = go.AddComponent<T>();
+		if (hit is Obstacle) ((Obstacle)hit).obstacleType = (Obstacle.ObstacleType)System.Enum.Parse(typeof(Obstacle.ObstacleType), name);
+		else ((PowerUp)hit).powerUpType = (PowerUp.PowerUpType)System.Enum.Parse(typeof(PowerUp.PowerUpType), name);
 		return go;
 	}
 
@@ -265,9 +265,6 @@ public static partial class Scenes
 		foreach (GameObject go in objects)
 		{
 			go.transform.parent = holder.transform;
-			if (go.name == "Tree") go.GetComponent<Obstacle>().obstacleType = Obstacle.ObstacleType.Tree;
-			if (go.name == "Glide") go.GetComponent<PowerUp>().powerUpType = PowerUp.PowerUpType.Glide;
-			if (go.name == "Invulnerability") go.GetComponent<PowerUp>().powerUpType = PowerUp.PowerUpType.Invulnerability;
 			go.SetActive(false);
 		}
 		info.hasPrefabs |= list == "Prefabs";

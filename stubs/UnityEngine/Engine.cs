@@ -203,9 +203,7 @@ namespace UnityEngine
 				bool miss = false;
 				for (int i = 0; i < 3 && !miss; i++)
 				{
-					float o = i == 0 ? ray.origin.x : i == 1 ? ray.origin.y : ray.origin.z;
-					float d = i == 0 ? ray.direction.x : i == 1 ? ray.direction.y : ray.direction.z;
-					float lo = i == 0 ? b.min.x : i == 1 ? b.min.y : b.min.z, hi = i == 0 ? b.max.x : i == 1 ? b.max.y : b.max.z;
+					float o = ray.origin[i], d = ray.direction[i], lo = b.min[i], hi = b.max[i];
 					if (Math.Abs(d) < 1e-8f) { miss = o < lo || o > hi; continue; }
 					float t1 = (lo - o) / d, t2 = (hi - o) / d;
 					if (t1 > t2) { float x = t1; t1 = t2; t2 = x; }
@@ -215,8 +213,7 @@ namespace UnityEngine
 				if (miss || axis < 0 || tmin < 0f || tmax < tmin || tmin >= best) continue;
 				best = tmin;
 				Vector3 n = Vector3.zero;
-				float dir = axis == 0 ? ray.direction.x : axis == 1 ? ray.direction.y : ray.direction.z;
-				if (axis == 0) n.x = -Math.Sign(dir); else if (axis == 1) n.y = -Math.Sign(dir); else n.z = -Math.Sign(dir);
+				n[axis] = -Math.Sign(ray.direction[axis]);
 				hitInfo = new RaycastHit { point = ray.origin + ray.direction * tmin, normal = n, collider = c };
 			}
 			return hitInfo.collider != null;

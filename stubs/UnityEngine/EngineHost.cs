@@ -58,18 +58,17 @@ namespace UnityEngine
 		// Marks an object built by the host as an asset (a prefab): out of the scene, never run.
 		public static GameObject Prefab(GameObject go) { MarkAsset(go); return go; }
 
-		public static bool LoadScene(string name)
+		public static void LoadScene(string name)
 		{
 			pendingLevel = null;
 			Action build = SceneBuilder(name);
-			if (build == null) { Debug.LogError("Level '" + name + "' couldn't be loaded"); return false; }
+			if (build == null) { Debug.LogError("Level '" + name + "' couldn't be loaded"); return; }
 			foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.keep).ToList()) DestroyNow(g);
 			Application.loadedLevelName = name;
 			loading = true;
 			try { build(); }
 			finally { loading = false; }
 			Activate(Live().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(m => !m.awoken).Cast<Component>().ToList());
-			return true;
 		}
 
 		public static void Frame()
