@@ -41,6 +41,7 @@ public static class Shell
 	// method runs on the component of that type on the object, or else anywhere in the scene.
 	static void Click(string[] words)
 	{
+		EngineHost.StartScripts();
 		int at = Array.FindLastIndex(words, w => w.Contains('.'));
 		if (at < 2) { EngineHost.Print("Usage: click <object> <Type.Method> [int]"); return; }
 		string name = string.Join(" ", words.Skip(1).Take(at - 1));
@@ -100,6 +101,8 @@ public static class Shell
 	{
 		if (!go.activeInHierarchy) return;
 		string line = prefix + go.name + " " + go.transform.position;
+		if (Quaternion.Angle(go.transform.rotation, Quaternion.identity) > 0.05f) line += " rotation=" + go.transform.rotation.eulerAngles;
+		if (go.transform.localScale != Vector3.one) line += " scale=" + go.transform.localScale;
 		UILabel label = go.GetComponent<UILabel>();
 		if (label != null) line += " label=\"" + label.text + "\"" + (label.color != Color.white ? " color=" + label.color : "");
 		UISprite sprite = go.GetComponent<UISprite>();

@@ -4,13 +4,15 @@ using UnityEngine;
 
 /// <summary>
 /// Does the terrain generator's part for the level designer's rules: each slope piece that
-/// Terrain_Manager lays down gets the prefab of a rule that TerrainModifier picks, on its first step.
+/// Terrain_Manager lays down gets the prefab of a rule that TerrainModifier picks, on its first step;
+/// a piece laid again loses the prefab it had before.
 /// </summary>
 public class TerrainGenerator : MonoBehaviour
 {
 	private Terrain_Manager terrain;
 	private TerrainModifier modifier;
 	private Dictionary<TerrainPieceInfo, float> placedAt = new Dictionary<TerrainPieceInfo, float>();
+	private Dictionary<TerrainPieceInfo, GameObject> placed = new Dictionary<TerrainPieceInfo, GameObject>();
 
 	void Start()
 	{
@@ -26,7 +28,12 @@ public class TerrainGenerator : MonoBehaviour
 			float last;
 			if (piece.isBreakUp || (placedAt.TryGetValue(piece, out last) && last == x)) continue;
 			placedAt[piece] = x;
-			modifier.InstantiateModifier(modifier.PickRandomRule(), piece.transform.position + new Vector3(28f, 0.5f, 0f), piece.transform.GetChild(0).gameObject);
+			GameObject old;
+			if (placed.TryGetValue(piece, out old) && old != null) Destroy(old);
+			Transform step = piece.transform.GetChild(0);
+			int count = step.childCount;
+			modifier.InstantiateModifier(modifier.PickRandomRule(), piece.transform.position + new Vector3(28f, 0.5f, 0f), step.gameObject);
+			placed[piece] = step.childCount > count ? step.GetChild(count).gameObject : null;
 		}
 	}
 }

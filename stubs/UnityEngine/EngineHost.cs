@@ -74,7 +74,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frame++;
-			foreach (MonoBehaviour m in Behaviours().Where(m => !m.started)) { m.started = true; Send(m, "Start"); }
+			StartScripts();
 			foreach (MonoBehaviour m in Behaviours().Where(m => m.started)) Send(m, "FixedUpdate");
 			Physics.Step();
 			foreach (MonoBehaviour m in Behaviours().Where(m => m.started)) Send(m, "Update");
@@ -85,6 +85,12 @@ namespace UnityEngine
 			foreach (Object o in pendingDestroy.ToList()) DestroyNow(o);
 			pendingDestroy.Clear();
 			if (pendingLevel != null) LoadScene(pendingLevel);
+		}
+
+		// Start runs before a behaviour's first frame, and before a press reaches it.
+		public static void StartScripts()
+		{
+			foreach (MonoBehaviour m in Behaviours().Where(m => !m.started)) { m.started = true; Send(m, "Start"); }
 		}
 
 		public static void Run(float seconds)
