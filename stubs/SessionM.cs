@@ -1,5 +1,6 @@
-// Stand-in for the SessionM rewards service: actions and presented activities are printed, and a
-// presented activity is reported to the registered callback.
+// Stand-in for the SessionM rewards service: a logged action makes its achievement available and
+// tells the registered callback; presenting an achievement shows the available one once, the portal
+// whenever asked. Actions and presented activities are printed and reported to the callback.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,6 +15,7 @@ public interface IAchievementData { }
 public interface ISessionMCallback
 {
 	void NotifyActivityPresented(ISessionM sessionM, ActivityType type);
+	void NotifyActivityAvailable(ISessionM sessionM, ActivityType type);
 }
 
 public interface ISessionM
@@ -27,16 +29,29 @@ public class SessionM : ISessionM
 {
 	static readonly SessionM instance = new SessionM();
 	ISessionMCallback callback;
+	string available;
 
 	public static ISessionM GetInstance() { return instance; }
 
 	public void SetCallback(ISessionMCallback callback) { this.callback = callback; }
 
-	public void LogAction(string action) { Debug.Log("SessionM action: " + action); }
+	public void LogAction(string action)
+	{
+		Debug.Log("SessionM action: " + action);
+		available = action;
+		if (callback != null) callback.NotifyActivityAvailable(this, ActivityType.Achievement);
+	}
 
 	public void PresentActivity(ActivityType type)
 	{
-		Debug.Log("SessionM presents: " + type);
+		string shown = "";
+		if (type == ActivityType.Achievement)
+		{
+			if (available == null) return;
+			shown = " " + available;
+			available = null;
+		}
+		Debug.Log("SessionM presents: " + type + shown);
 		if (callback != null) callback.NotifyActivityPresented(this, type);
 	}
 }

@@ -97,8 +97,10 @@ public class MenuTests : Play
 		Run("click Rewards LevelSelectManager.SessionM", "load Main Menu", "wait 0.1");
 		Assert.Equal(1, Count("SessionM presents: Portal"));
 		Assert.Single(EngineHost.All, g => g.name == "SessionM");
-		Find<SessionM_Achievements>("SessionM").Skiing_Achievement(SessionM_Achievements.Achievement_Skiing.flipped_20, false);
-		Assert.True(Logged("SessionM action: flipped_20"));
-		Assert.False(Logged("SessionM presents: Achievement"));
+		// An unlock without display at once is presented through the callback, once.
+		Run("click Options OptionsScreen.ShowOptions", "click Get A Quote OptionsScreen.GetAQuote");
+		int action = EngineHost.Lines.IndexOf("SessionM action: get_quote");
+		Assert.Equal("SessionM presents: Achievement get_quote", EngineHost.Lines[action + 1]);
+		Assert.Equal(1, Count("SessionM presents: Achievement"));
 	}
 }
