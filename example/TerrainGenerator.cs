@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Does the terrain generator's part for the level designer's rules: each slope piece that
-/// Terrain_Manager lays down gets the prefab of a rule that TerrainModifier picks, on its first step;
-/// a piece laid again loses the prefab it had before.
+/// Terrain_Manager lays down gets the prefab of a rule that TerrainModifier picks, under its
+/// "Modifier" object; a piece laid again loses the prefab it had before.
 /// </summary>
 public class TerrainGenerator : MonoBehaviour
 {
@@ -30,10 +30,10 @@ public class TerrainGenerator : MonoBehaviour
 			placedAt[piece] = x;
 			GameObject old;
 			if (placed.TryGetValue(piece, out old) && old != null) Destroy(old);
-			Transform step = piece.transform.GetChild(0);
-			int count = step.childCount;
-			modifier.InstantiateModifier(modifier.PickRandomRule(), piece.transform.position + new Vector3(28f, 0.5f, 0f), step.gameObject);
-			placed[piece] = step.childCount > count ? step.GetChild(count).gameObject : null;
+			Transform holder = piece.transform.GetChild(0);
+			int count = holder.childCount;
+			modifier.InstantiateModifier(modifier.PickRandomRule(), piece.transform.position + new Vector3(28f, 0.5f, 0f), holder.gameObject);
+			placed[piece] = holder.childCount > count ? holder.GetChild(count).gameObject : null;
 		}
 	}
 }
