@@ -208,7 +208,7 @@ public static partial class Scenes
 
 		TerrainModifier modifier = Obj("Terrain Modifier").AddComponent<TerrainModifier>();
 		modifier.Player = skier;
-		modifier.MaxRules = 3;
+		modifier.MaxRules = 2;
 		modifier.ModifiedRuleList = new List<ModifiedRule> {
 			new ModifiedRule { RuleNumber = 1, Contains_Prefabs = true, PrefabList = { gate, rock } },
 			new ModifiedRule { RuleNumber = 2, Contains_Prefabs = true, PrefabList = { tree } }

@@ -175,7 +175,7 @@ public class AudioManager : MonoBehaviour
 
 		if (isGameMusicFading == true)
 		{
-			StopCoroutine("FadeGamplayMusic");
+			StopAllCoroutines();
 		}
 
 		if (changeTo == GameMusic.SKIER_AIRBORNE)

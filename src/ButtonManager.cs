@@ -14,10 +14,9 @@ public class ButtonManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Touch polling runs in FixedUpdate, so a touch that begins and ends between physics steps can
-	/// be missed, and a Began phase can be seen twice.
+	/// Touch polling runs once a frame, as touch phases change once a frame.
 	/// </summary>
-	void FixedUpdate ()
+	void Update ()
 	{
 		CheckButtonHit_MobileDevice ();
 	}

@@ -45,6 +45,11 @@ public class OK_Level_Leaderboard : MonoBehaviour {
 		// Choose leaderboard depending on level!
 		DetermineLeaderboardData ();
 
+		// Taken off first: the handlers are static, so a reloaded scene would add them again.
+		OKManager.ViewWillAppear -= ViewWillAppear;
+		OKManager.ViewDidAppear -= ViewDidAppear;
+		OKManager.ViewWillDisappear -= ViewWillDisappear;
+		OKManager.ViewDidDisappear -= ViewDidDisappear;
 		OKManager.ViewWillAppear += ViewWillAppear;
 		OKManager.ViewDidAppear += ViewDidAppear;
 		OKManager.ViewWillDisappear += ViewWillDisappear;

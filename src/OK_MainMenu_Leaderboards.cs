@@ -26,6 +26,11 @@ public class OK_MainMenu_Leaderboards : MonoBehaviour {
 		private void Setup() {
 				LeaderboardSignIn.SetActive (false);
 				
+				// Taken off first: the handlers are static, so a reloaded scene would add them again.
+				OKManager.ViewWillAppear -= ViewWillAppear;
+				OKManager.ViewDidAppear -= ViewDidAppear;
+				OKManager.ViewWillDisappear -= ViewWillDisappear;
+				OKManager.ViewDidDisappear -= ViewDidDisappear;
 				OKManager.ViewWillAppear += ViewWillAppear;
 				OKManager.ViewDidAppear += ViewDidAppear;
 				OKManager.ViewWillDisappear += ViewWillDisappear;

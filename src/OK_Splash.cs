@@ -28,6 +28,11 @@ public class OK_Splash : MonoBehaviour {
 		}
 		
 		private void Setup() {
+				// Taken off first: the handlers are static, so a reloaded scene would add them again.
+				OKManager.ViewWillAppear -= ViewWillAppear;
+				OKManager.ViewDidAppear -= ViewDidAppear;
+				OKManager.ViewWillDisappear -= ViewWillDisappear;
+				OKManager.ViewDidDisappear -= ViewDidDisappear;
 				OKManager.ViewWillAppear += ViewWillAppear;
 				OKManager.ViewDidAppear += ViewDidAppear;
 				OKManager.ViewWillDisappear += ViewWillDisappear;
@@ -98,7 +103,6 @@ public class OK_Splash : MonoBehaviour {
 				} else {
 					Debug.Log ("User is NOT logged in!");
 					FacebookPage.SetActive(true);
-			analytics.TrackCustomAppState("Connect_with_Facebook");
 			}
 		analytics.TrackCustomAppState("Connect_with_Facebook");
 		}

@@ -526,10 +526,11 @@ public class SkierController : MonoBehaviour
 	{
 		playerGlide = true;
 		float halfTime = 7.5f;
-		float storedGravity = gravity;
+		// Restores the scene's gravity, not the current one, which an earlier glide may have lowered.
+		float storedGravity = Physics.gravity.y;
 		// Glide eases gravity to 40 % over 1.5 s, holds it for 7.5 s, then eases it back over 1.5
 		// s.
-		float newGravity = gravity * 0.4f;
+		float newGravity = storedGravity * 0.4f;
 
 		float time = 0f;
 		

@@ -3,8 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Pieces are pooled. Each is instantiated once and then cycled between the free list and the used
-/// list, alternating with break-up pieces.
+/// Pieces are pooled. Each is instantiated once, or again when every copy is in use, and then cycled
+/// between the free list and the used list, alternating with break-up pieces.
 /// </summary>
 public class Terrain_Manager : MonoBehaviour {
 	
@@ -150,12 +150,18 @@ public class Terrain_Manager : MonoBehaviour {
 		TerrainPieceInfo temp = null;
 		int number = 0;
 		
+		// The pool grows by a copy of one of the pieces when every piece is in use.
+		if(TerrainPiece_List.Count == 0) {
+			temp = (Instantiate(TerrainPieces[Random.Range(0, TerrainPieces.Count)], Vector3.zero, Quaternion.identity) as GameObject).GetComponent<TerrainPieceInfo>();
+			TerrainPiece_List.Add(temp);
+			if(temp.hasPowerUps) PowerUp_Pieces.Add(temp);
+		}
+		
 		// 80 in 100 chosen pieces get an obstacle, and only if hasPrefabs is set. Both branches
 		// pick the piece the same way.
 		int CheckPrefab = Random.Range(0, 100);
 		
 		if(CheckPrefab < chanceGetPrefab) {
-			// If every piece is in use, the free list is empty and indexing throws.
 			number = Random.Range(0, TerrainPiece_List.Count);
 			temp = TerrainPiece_List[number];
 			if(temp.hasPrefabs) {

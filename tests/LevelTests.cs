@@ -108,6 +108,7 @@ public class LevelTests : Play
 		Assert.Equal(38f, Skier.ForwardSpeed);
 		Run("wait 4");
 		Assert.Equal(Physics.gravity.y * 0.4f, (float)Field(Skier, "gravity"), 3);
+		Skier.Player_HitObject(PowerUp.PowerUpType.Glide);
 		Run("wait 1");
 		Assert.False(Active("Boost"));
 		Skier.Player_HitObject(PowerUp.PowerUpType.Invulnerability);
@@ -115,6 +116,8 @@ public class LevelTests : Play
 		Run("wait 0.5");
 		Assert.Equal(1, Tally.Game_TumbleCount);
 		Assert.Equal(Color.green, Find<tk2dSprite>("Boots").color);
+		Run("wait 11");
+		Assert.Equal(Physics.gravity.y, (float)Field(Skier, "gravity"), 3);
 	}
 
 	[Fact]

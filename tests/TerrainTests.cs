@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Endless2DTerrain;
 using UnityEngine;
 using Xunit;
@@ -69,7 +70,9 @@ public class TerrainTests : Play
 	{
 		Run("load Level_8", "wait 0.1");
 		TerrainModifier modifier = Find<TerrainModifier>("Terrain Modifier");
-		for (int i = 0; i < 20; i++) Assert.InRange(modifier.PickRandomRule(), 1, 2);
+		int[] picked = Enumerable.Range(0, 20).Select(i => modifier.PickRandomRule()).ToArray();
+		Assert.All(picked, rule => Assert.InRange(rule, 1, 2));
+		Assert.Contains(2, picked);
 		GameObject holder = Terrain.TerrainPiece_List[0].transform.GetChild(0).gameObject;
 		int before = holder.transform.childCount;
 		modifier.InstantiateModifier(7, new Vector3(1f, 2f, 3f), holder);
@@ -80,6 +83,44 @@ public class TerrainTests : Play
 		Assert.Contains(placed, t => t.name == "Tree(Clone)");
 		Assert.Contains(placed, t => t.name == "Empty(Clone)");
 		Assert.All(placed, t => Assert.Equal(new Vector3(1f, 2f, 0f), t.position));
+	}
+
+	[Fact]
+	public void RiseAndPowerUpPicksReachTheLastRuleAndPrefab()
+	{
+		Run("load Level_8");
+		TerrainModifier modifier = Find<TerrainModifier>("Terrain Modifier");
+		GameObject first = EngineHost.Prefab(new GameObject("First")), last = EngineHost.Prefab(new GameObject("Last"));
+		for (int rule = 3; rule <= 4; rule++)
+			modifier.ModifiedRuleList.Add(new ModifiedRule { RuleNumber = rule, Contains_RiseCampaign = true, Contains_PowerUps = true, RiseList = { first, last }, PowerUpList = { first, last } });
+		Run("wait 0.1");
+		GameObject holder = Terrain.TerrainPiece_List[0].transform.GetChild(0).gameObject;
+		foreach (string flag in new[] { "useRiseCampaign", "usePowerUp" })
+		{
+			FieldInfo pending = typeof(TerrainModifier).GetField(flag, BindingFlags.Instance | BindingFlags.NonPublic);
+			int lastPlaced = holder.transform.Cast<Transform>().Count(t => t.name == "Last(Clone)");
+			bool lastRule = false;
+			for (int i = 0; i < 20; i++)
+			{
+				pending.SetValue(modifier, true);
+				lastRule |= modifier.PickRandomRule() == 4;
+				modifier.InstantiateModifier(3, Vector3.zero, holder);
+			}
+			Assert.True(lastRule);
+			Assert.False((bool)pending.GetValue(modifier));
+			Assert.True(holder.transform.Cast<Transform>().Count(t => t.name == "Last(Clone)") > lastPlaced);
+		}
+	}
+
+	[Fact]
+	public void TheSlopePoolGrowsWhenEveryPieceIsInUse()
+	{
+		Run("load Level_8");
+		Terrain.FinishLine = false;
+		Terrain.TerrainPieces.RemoveRange(1, Terrain.TerrainPieces.Count - 1);
+		Run("wait 0.1", "click Play LevelObjective.PlayGame", "wait 20");
+		Assert.True(Terrain.UsedTerrainPieces_List.Count(p => !p.isBreakUp) > 1);
+		Assert.True(Terrain.UsedTerrainPieces_List.Last().transform.position.x > Find("Player").transform.position.x + 100f);
 	}
 
 	[Fact]

@@ -61,7 +61,7 @@ public class TerrainModifier : MonoBehaviour {
 	
 	// Generate a random rule for a new terrain piece
 	private int Random_RiseRule() {
-		int number = Random.Range(0, RiseRules.Count - 1);
+		int number = Random.Range(0, RiseRules.Count);
 		
 		// Indexing throws if no rule has Contains_RiseCampaign.
 		return RiseRules[number];
@@ -69,7 +69,7 @@ public class TerrainModifier : MonoBehaviour {
 
 	// Generate a random rule for a new terrain piece
 	private int Random_PowerUpRule() {
-		int number = Random.Range(0, PowerUpRules.Count - 1);
+		int number = Random.Range(0, PowerUpRules.Count);
 		
 		// Indexing throws if no rule has Contains_PowerUps.
 		return PowerUpRules[number];
@@ -86,8 +86,8 @@ public class TerrainModifier : MonoBehaviour {
 			return Random_PowerUpRule();
 		}
 		
-		// The upper bound is exclusive. MaxRules 10 gives rules 1 to 9, never 0.
-		return Random.Range(1, MaxRules);
+		// The upper bound is exclusive. MaxRules 10 gives rules 1 to 10, never 0.
+		return Random.Range(1, MaxRules + 1);
 	}
 	
 	// Follow up to PickRandomRule, see if the prefab is instead a Empty object
@@ -99,7 +99,7 @@ public class TerrainModifier : MonoBehaviour {
 			// regular prefab is returned and rise stays pending for the next piece.
 			if(rule.RiseList.Count != 0) {
 				useRiseCampaign = false;
-				number = Random.Range(0, rule.RiseList.Count - 1);
+				number = Random.Range(0, rule.RiseList.Count);
 				return rule.RiseList[number];
 			}
 			number = Random.Range(0, rule.PrefabList.Count);
@@ -109,7 +109,7 @@ public class TerrainModifier : MonoBehaviour {
 		// Cleared unconditionally. The rule's PowerUpList must be non-empty.
 		if(usePowerUp) {
 			usePowerUp = false;
-			number = Random.Range(0, rule.PowerUpList.Count - 1);
+			number = Random.Range(0, rule.PowerUpList.Count);
 			return rule.PowerUpList[number];
 		}
 		

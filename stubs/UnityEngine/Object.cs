@@ -147,6 +147,10 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in EngineHost.coroutines.Where(c => c.owner == this && c.methodName == methodName)) c.done = true;
 		}
+		public void StopAllCoroutines()
+		{
+			foreach (Coroutine c in EngineHost.coroutines.Where(c => c.owner == this)) c.done = true;
+		}
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			EngineHost.invokes.Add(new EngineHost.Invoke { owner = this, method = methodName, next = EngineHost.Now + time, rate = repeatRate });
