@@ -526,7 +526,7 @@ public class SkierController : MonoBehaviour
 	{
 		playerGlide = true;
 		float halfTime = 7.5f;
-		// Restores the scene's gravity, not the current one, which an earlier glide may have lowered.
+		// The scene's gravity: an earlier glide may still hold the current one lowered.
 		float storedGravity = Physics.gravity.y;
 		// Glide eases gravity to 40 % over 1.5 s, holds it for 7.5 s, then eases it back over 1.5
 		// s.

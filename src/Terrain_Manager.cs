@@ -152,7 +152,8 @@ public class Terrain_Manager : MonoBehaviour {
 		
 		// The pool grows by a copy of one of the pieces when every piece is in use.
 		if(TerrainPiece_List.Count == 0) {
-			temp = (Instantiate(TerrainPieces[Random.Range(0, TerrainPieces.Count)], Vector3.zero, Quaternion.identity) as GameObject).GetComponent<TerrainPieceInfo>();
+			GameObject copy = Instantiate(TerrainPieces[Random.Range(0, TerrainPieces.Count)], Vector3.zero, Quaternion.identity) as GameObject;
+			temp = copy.GetComponent<TerrainPieceInfo>();
 			TerrainPiece_List.Add(temp);
 			if(temp.hasPowerUps) PowerUp_Pieces.Add(temp);
 		}
