@@ -305,7 +305,7 @@ public class SkierController : MonoBehaviour
 		mRigidbody.AddForce(velocityChange, ForceMode.VelocityChange);
 		
 		// Used to show how fast the player is travelling.
-		CurrentSpeed = (float)mRigidbody.velocity.x;
+		CurrentSpeed = mRigidbody.velocity.x;
 	}
 	
 	private void Player_Jump()
@@ -426,7 +426,7 @@ public class SkierController : MonoBehaviour
 		{
 			// time/finishTime makes the slowdown take 3 s of game time. It runs on GameTimer time,
 			// so it stops while the game is paused.
-			time += (float)GameTimer.Game_deltaTime / finishTime;
+			time += GameTimer.Game_deltaTime / finishTime;
 			speed = Mathf.Lerp(storedSpeed, 0, time);
 			yield return null;
 		}
@@ -474,7 +474,7 @@ public class SkierController : MonoBehaviour
 		
 		while(time < 1f)
 		{
-			time += (float)GameTimer.Game_deltaTime / (5f / 4f); // Given 5/4 seconds to speed up.
+			time += GameTimer.Game_deltaTime / (5f / 4f); // Given 5/4 seconds to speed up.
 			// The ramps blend from storedSpeed, so any speed a tumble or finish set before this
 			// point is overwritten.
 			speed = Mathf.Lerp(storedSpeed, 38f, time);
@@ -485,7 +485,7 @@ public class SkierController : MonoBehaviour
 		
 		while(time < 1f)
 		{
-			time += (float)GameTimer.Game_deltaTime / halfTime;
+			time += GameTimer.Game_deltaTime / halfTime;
 			yield return null;
 		}
 		
@@ -495,7 +495,7 @@ public class SkierController : MonoBehaviour
 		
 		while(time < 1f)
 		{
-			time += (float)GameTimer.Game_deltaTime / (5f / 4f); // Given 5/4 seconds to speed back down.
+			time += GameTimer.Game_deltaTime / (5f / 4f); // Given 5/4 seconds to speed back down.
 			speed = Mathf.Lerp(38f, storedSpeed, time);
 			yield return null;
 		}
@@ -513,7 +513,7 @@ public class SkierController : MonoBehaviour
 		{
 			// Invulnerability lasts 12 s of game time, with a 0.5 s colour fade at the start and
 			// at the end.
-			time += (float)GameTimer.Game_deltaTime / 12f;
+			time += GameTimer.Game_deltaTime / 12f;
 			yield return null;
 		}
 		StartCoroutine(FlickerColor(Color.green, Color.white));
@@ -536,7 +536,7 @@ public class SkierController : MonoBehaviour
 		
 		while(time < 1f)
 		{
-			time += (float)GameTimer.Game_deltaTime / 1.5f;
+			time += GameTimer.Game_deltaTime / 1.5f;
 			gravity = Mathf.Lerp(storedGravity, newGravity, time);
 			yield return null;
 		}
@@ -545,7 +545,7 @@ public class SkierController : MonoBehaviour
 		
 		while(time < 1f)
 		{
-			time += (float)GameTimer.Game_deltaTime / halfTime;
+			time += GameTimer.Game_deltaTime / halfTime;
 			yield return null;
 		}
 		
@@ -553,7 +553,7 @@ public class SkierController : MonoBehaviour
 		
 		while(time < 1f)
 		{
-			time += (float)GameTimer.Game_deltaTime / 1.5f;
+			time += GameTimer.Game_deltaTime / 1.5f;
 			gravity = Mathf.Lerp(newGravity, storedGravity, time);
 			yield return null;
 		}
@@ -601,7 +601,7 @@ public class SkierController : MonoBehaviour
 		
 		while(time < 1f)
 		{
-			time += (float)GameTimer.Game_deltaTime / (oneHalfTime + oneQuarterTime);
+			time += GameTimer.Game_deltaTime / (oneHalfTime + oneQuarterTime);
 			speed = Mathf.Lerp(storedSpeed, tumbleSpeed, time);
 			yield return null;
 		}
@@ -610,7 +610,7 @@ public class SkierController : MonoBehaviour
 		
 		while(time < 1f)
 		{
-			time += (float)GameTimer.Game_deltaTime / oneQuarterTime;
+			time += GameTimer.Game_deltaTime / oneQuarterTime;
 			speed = Mathf.Lerp(tumbleSpeed, storedSpeed, time);
 			yield return null;
 		}
@@ -626,7 +626,7 @@ public class SkierController : MonoBehaviour
 		
 		while(time < 1f)
 		{
-			time += (float)GameTimer.Game_deltaTime / actualTime;
+			time += GameTimer.Game_deltaTime / actualTime;
 			mTransform.rotation = Quaternion.RotateTowards(oldRot, Quaternion.Euler(Vector3.zero), time);
 			yield return null;
 		}
@@ -645,7 +645,7 @@ public class SkierController : MonoBehaviour
 		
 		while(time < 1f)
 		{
-			time += (float)GameTimer.Game_deltaTime / 0.5f;
+			time += GameTimer.Game_deltaTime / 0.5f;
 			foreach(var s in sprites)
 			{
 				s.color = Color.Lerp(a, b, time);
