@@ -30,7 +30,7 @@ public class TerrainModifier : MonoBehaviour {
 		private List<int> RiseRules = new List<int>();
 	
 		// Empty objects to hide prefab objects, minimize prefab production, and make the game look cleaner
-	public List<Endless2DTerrain.ModifiedRule> ModifiedRuleList;
+	public List<ModifiedRule> ModifiedRuleList;
 	private bool useRiseCampaign;
 	private bool usePowerUp;
 	private GameObject Empty;
@@ -44,7 +44,7 @@ public class TerrainModifier : MonoBehaviour {
 		Empty = Resources.Load("Prefabs/Empty") as GameObject;
 		
 		// Add each rule in the containers, the importance of containers is to split up random gate numbers from rules that have a purpose
-		foreach(Endless2DTerrain.ModifiedRule rule in ModifiedRuleList) {
+		foreach(ModifiedRule rule in ModifiedRuleList) {
 			if(rule.Contains_Prefabs) {
 				PrefabRules.Add(rule.RuleNumber);
 			}
@@ -91,7 +91,7 @@ public class TerrainModifier : MonoBehaviour {
 	}
 	
 	// Follow up to PickRandomRule, see if the prefab is instead a Empty object
-	private GameObject Random_Prefab(Endless2DTerrain.ModifiedRule rule) {
+	private GameObject Random_Prefab(ModifiedRule rule) {
 		
 		int number = 0;
 		if(useRiseCampaign) {
@@ -127,9 +127,9 @@ public class TerrainModifier : MonoBehaviour {
 	// This is where the level designer data interacts with the game, attach and instantiate a prefab if the ruleNumbers correspond with the type of prefab it is
 	public void InstantiateModifier(int ruleNumber, Vector3 meshStartPoint, GameObject meshParent) {
 		bool doesRuleExist = false;
-		Endless2DTerrain.ModifiedRule currentRule = null;
+		ModifiedRule currentRule = null;
 		
-		foreach(Endless2DTerrain.ModifiedRule rule in ModifiedRuleList) {
+		foreach(ModifiedRule rule in ModifiedRuleList) {
 			if(rule.RuleNumber == ruleNumber) {
 				currentRule = rule;
 				doesRuleExist = true;
