@@ -180,11 +180,11 @@ public class AudioManager : MonoBehaviour
 
 		if (changeTo == GameMusic.SKIER_AIRBORNE)
 		{
-			StartCoroutine(FadeGamplayMusic(0f, audioVolume_Max, 1f));
+			StartCoroutine(FadeGameplayMusic(0f, audioVolume_Max, 1f));
 		}
 		else
 		{
-			StartCoroutine(FadeGamplayMusic(secondary_ASource.volume, 0f, 1f));
+			StartCoroutine(FadeGameplayMusic(secondary_ASource.volume, 0f, 1f));
 		}
 	}
 
@@ -218,7 +218,7 @@ public class AudioManager : MonoBehaviour
 	/// time runs from 0 to 1; with fadeTime 1 and a 0.02 delta it takes 50 frames. While the delta
 	/// stays zero, the fade holds.
 	/// </summary>
-	private IEnumerator FadeGamplayMusic(float volumeFrom, float volumeTo, float fadeTime) 
+	private IEnumerator FadeGameplayMusic(float volumeFrom, float volumeTo, float fadeTime) 
 	{
 		isGameMusicFading = true;
 		float time = 0f;

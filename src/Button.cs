@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Base for controls that act once when pressed; ButtonManager calls PerfromTransition on the
+/// Base for controls that act once when pressed; ButtonManager calls PerformTransition on the
 /// frame a touch begins on the collider.
 /// </summary>
 public abstract class Button : MonoBehaviour {
@@ -9,7 +9,7 @@ public abstract class Button : MonoBehaviour {
 	public virtual void Start(){
 		
 	}
-	public virtual void PerfromTransition(){
+	public virtual void PerformTransition(){
 		
 	}
 }

@@ -46,10 +46,10 @@ public class ButtonManager : MonoBehaviour
 		}
 		// A Button fires only on press, while a MouseHold fires on every frame the button is held.
 		if (Input.GetMouseButtonDown (0) && btn != null) {
-			btn.PerfromTransition ();
+			btn.PerformTransition ();
 		}
 		if(Input.GetMouseButton(0) && btnH != null){
-			btnH.PerfromTransition();	
+			btnH.PerformTransition();	
 		}
 	}
 	
@@ -75,12 +75,12 @@ public class ButtonManager : MonoBehaviour
 				btnH = hit.collider.GetComponent<MouseHold> ();
 			}
 			if (Input.GetTouch (x).phase == TouchPhase.Began && btn != null) {
-				btn.PerfromTransition ();
+				btn.PerformTransition ();
 			}
 			// Ended and Canceled are left out, so a hold stops as soon as the finger lifts.
 			if (Input.GetTouch (x).phase == TouchPhase.Began || Input.GetTouch (x).phase == TouchPhase.Moved || Input.GetTouch (x).phase == TouchPhase.Stationary) {
 				if (btnH != null) {
-					btnH.PerfromTransition ();
+					btnH.PerformTransition ();
 				}
 			}
 		}
@@ -105,11 +105,11 @@ public class ButtonManager : MonoBehaviour
 			btnH = hit.collider.GetComponent<MouseHold> ();
 		}
 		if (Input.GetTouch (0).phase == TouchPhase.Began && btn != null) {
-			btn.PerfromTransition ();
+			btn.PerformTransition ();
 		}
 		if (Input.GetTouch (0).phase == TouchPhase.Began || Input.GetTouch (0).phase == TouchPhase.Moved || Input.GetTouch (0).phase == TouchPhase.Stationary) {
 			if (btnH != null) {
-				btnH.PerfromTransition ();
+				btnH.PerformTransition ();
 			}
 		}
 		

@@ -30,8 +30,8 @@ public class LevelSelectManager : MonoBehaviour
         if (PlayerPrefs.GetInt("users_coin_total", 0) >= 1000)
             achievement.Skiing_Achievement(SessionM_Achievements.Achievement_Skiing.ski_score_1000, true);
 
-        int usersCurrescCoins = PlayerPrefs.GetInt("users_coin_current");
-        ScoreText.text = usersCurrescCoins.ToString() + " PTS";
+        int usersCurrentCoins = PlayerPrefs.GetInt("users_coin_current");
+        ScoreText.text = usersCurrentCoins.ToString() + " PTS";
 
         // Inspector switch that clears medals for every listed level; "level_unlocked" is left
         // untouched.

@@ -43,8 +43,8 @@ public class MainMenuManager : MonoBehaviour
         sportsInfo[0] = skiingInfo;
         sportsInfo[1] = soccerInfo;
 
-        int usersCurrescCoins = PlayerPrefs.GetInt("users_coin_current", 0);
-        ScoreText.text = usersCurrescCoins.ToString() + " PTS";
+        int usersCurrentCoins = PlayerPrefs.GetInt("users_coin_current", 0);
+        ScoreText.text = usersCurrentCoins.ToString() + " PTS";
 
         sessionM = GameObject.Find("SessionM").GetComponent<SessionMManager>();
         achievement = GameObject.Find("SessionM").GetComponent<SessionM_Achievements>();

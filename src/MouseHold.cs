@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Base for controls that act for as long as they are held; ButtonManager calls PerfromTransition
+/// Base for controls that act for as long as they are held; ButtonManager calls PerformTransition
 /// each frame a touch stays on the collider.
 /// </summary>
 public abstract class MouseHold : MonoBehaviour {
@@ -9,7 +9,7 @@ public abstract class MouseHold : MonoBehaviour {
 	public virtual void Start(){
 		
 	}
-	public virtual void PerfromTransition(){
+	public virtual void PerformTransition(){
 		
 	}
 }

@@ -17,13 +17,13 @@ public class ScreenTouch : MouseHold {
 		this.transform.gameObject.layer = LayerMask.NameToLayer("Default");
 		base.Start ();
 	}
-	public override void PerfromTransition ()
+	public override void PerformTransition ()
 	{
 		// Held input is ignored outside the PLAYING state, so holds during menus or pause do not
 		// queue a jump.
 		if(sc_GameController.GameState != GameController.GameStatus.PLAYING) return;
 		
-		base.PerfromTransition ();
+		base.PerformTransition ();
 		
 		Player.PressedJump = true;
 	}

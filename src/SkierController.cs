@@ -71,7 +71,7 @@ public class SkierController : MonoBehaviour
 	[HideInInspector] public Vector3 mContactPoint;
 	private bool hasFinished = false;
 	
-	private bool isTumblling = false;
+	private bool isTumbling = false;
 	private float tumbleSpeed = 0f;
 	private float antiLandFactor = 0.25f;
 	
@@ -103,11 +103,11 @@ public class SkierController : MonoBehaviour
 	
 	public bool isPlayerTumbling
 	{
-		get { return isTumblling; }
+		get { return isTumbling; }
 		set
 		{
-			isTumblling = value;
-			if(isTumblling)
+			isTumbling = value;
+			if(isTumbling)
 			{
 				if(playerBoosting)
 				{
@@ -202,7 +202,7 @@ public class SkierController : MonoBehaviour
 		if(isGrounded)
 		{
 			AirTrail.material.SetColor("_TintColor", Color.clear);
-			if(!isTumblling) SnowTrail.startColor = Color.white;
+			if(!isTumbling) SnowTrail.startColor = Color.white;
 			Player_SkiCheck();
 			Player_Forward();
 			Player_Jump();
@@ -235,7 +235,7 @@ public class SkierController : MonoBehaviour
 	{
 		// If the skier lands with local up pointing down or level, it tips toward straight down
 		// and starts a tumble.
-		if(mTransform.up.y <= 0 && !isTumblling)
+		if(mTransform.up.y <= 0 && !isTumbling)
 		{
 			Vector3 tempUp = mTransform.up;
 			tempUp.y = -1;
@@ -262,7 +262,7 @@ public class SkierController : MonoBehaviour
 		{
 			if(rotCalc > rotNotAwarded) flipCount++;
 			
-			if(!isTumblling) sc_Level_Manager.Game_FlipCount += flipCount;
+			if(!isTumbling) sc_Level_Manager.Game_FlipCount += flipCount;
 			flipCount = 0; // Reset flipCount
 			playerFlipped = false;
 		}
@@ -310,7 +310,7 @@ public class SkierController : MonoBehaviour
 	
 	private void Player_Jump()
 	{
-		if(isTumblling)
+		if(isTumbling)
 			return;
 		
 		if(hasFinished)
@@ -416,7 +416,7 @@ public class SkierController : MonoBehaviour
 		sc_Level_Manager.Game_Time = gameTime;
 		// Slowing down waits until the skier is on the ground and not tumbling, since the tumble
 		// routine also writes speed.
-		while(!isGrounded || isTumblling)
+		while(!isGrounded || isTumbling)
 		{
 			yield return null;
 		}
@@ -571,7 +571,7 @@ public class SkierController : MonoBehaviour
 			yield break;
 		}
 
-		isTumblling = true;
+		isTumbling = true;
 		if(!hasFinished)
 		{
 			sc_Level_Manager.Game_TumbleCount++;
@@ -615,7 +615,7 @@ public class SkierController : MonoBehaviour
 			yield return null;
 		}
 		
-		isTumblling = false;
+		isTumbling = false;
 		yield return null;
 	}
 	

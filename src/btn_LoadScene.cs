@@ -16,9 +16,9 @@ public class btn_LoadScene : Button
 	/// <summary>
 	/// Maps each scene choice to a build index; anything unmatched falls back to index 0.
 	/// </summary>
-	public override void PerfromTransition()
+	public override void PerformTransition()
 	{
-		base.PerfromTransition ();
+		base.PerformTransition ();
 		
 		switch(scene){
 		case SceneToLoad.Game:
