@@ -56,9 +56,9 @@ public class MountainManager : MonoBehaviour {
 	// Retrieve the width of the mountains in the scene
 	private float GetMountainWidth() {
 		
-		// left and right variables created to check if the mountains are all the same size in the environment
-		float left;
-		float right = 0;
+		// otherCenter and otherExtents hold each other mountain's bounds, to check if the mountains are all the same size in the environment
+		float otherCenter;
+		float otherExtents = 0;
 		
 		// Map out the center bounds of the mountain game object, along with the extents for calculative purposes
 		// If one of the mountains are off, then create a false return value to error out of the game
@@ -71,10 +71,10 @@ public class MountainManager : MonoBehaviour {
 
 			sprite = MountainPrefabs[i].GetComponent<tk2dSprite>();
 			
-			left = sprite.GetBounds().center.x;
-			right = sprite.GetBounds().extents.x;
+			otherCenter = sprite.GetBounds().center.x;
+			otherExtents = sprite.GetBounds().extents.x;
 
-			if(Center != left || extents != right) {
+			if(Center != otherCenter || extents != otherExtents) {
 				Debug.LogError("Mountains do not have the same dimensions, mountains will look obscure!");
 				return 0;
 			}
