@@ -23,7 +23,7 @@ public class CameraFollow : MonoBehaviour {
 		player 				= GameObject.FindGameObjectWithTag("Player").transform;
 
 		mTransform = gameObject.transform;
-		if (mCamera == null) { mCamera = mTransform.GetComponent<Camera>().GetComponent<tk2dCamera>(); }
+		if (mCamera == null) { mCamera = mTransform.GetComponent<tk2dCamera>(); }
 		
 		zoomRange = zoomMax - zoomMin;
 	}

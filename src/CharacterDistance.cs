@@ -18,7 +18,7 @@ public class CharacterDistance : MonoBehaviour
 	void Start () 
 	{
 		sc_GameController = GameObject.Find("Game Controller").GetComponent<GameController>();
-		skier = GameObject.FindGameObjectWithTag("Player").transform.GetChild(0).transform;
+		skier = GameObject.FindGameObjectWithTag("Player").transform.GetChild(0);
 
 		StartPoint = skier.position;
 

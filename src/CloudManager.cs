@@ -71,9 +71,7 @@ public class CloudManager : MonoBehaviour {
 	
 	// Create a new cloud in the game environment
 	public void CreateCloud(float height, bool randomX) {
-		GameObject go;
-		
-		go = RandomCloud();
+		GameObject go = RandomCloud();
 		
 		Vector3 TempPos = new Vector3(0, height, depth);
 		

@@ -98,7 +98,7 @@ public class LevelSelectManager : MonoBehaviour
             PlayerPrefs.SetString("level_loaded", LevelToLoad);
             Application.LoadLevel(LevelToLoad);
 
-            analytics.ChangeTrackingEVar(6, LevelToLoad.ToString());
+            analytics.ChangeTrackingEVar(6, LevelToLoad);
         }
 
         // Application.LoadLevel takes effect at the end of the frame, so this Save still runs.

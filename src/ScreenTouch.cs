@@ -14,7 +14,7 @@ public class ScreenTouch : MouseHold {
 		sc_GameController = Player.sc_GameController;
 		// Puts the collider on the Default layer so the Physics.Raycast in ButtonManager, which
 		// uses the default mask, can hit it.
-		this.transform.gameObject.layer = LayerMask.NameToLayer("Default");
+		gameObject.layer = LayerMask.NameToLayer("Default");
 		base.Start ();
 	}
 	public override void PerformTransition ()
