@@ -98,7 +98,7 @@ public class SkierController : MonoBehaviour
 	private float rotNotAwarded = 200f; // If rotation is greater than this value, rotation will not be added to Game_FlipCount.
 	private bool playerFlipped = false;
 	
-	private Vector3 storedForced = Vector3.zero;
+	private Vector3 storedVelocity = Vector3.zero;
 	private float airTrailTime;
 	
 	public bool isPlayerTumbling
@@ -171,7 +171,7 @@ public class SkierController : MonoBehaviour
 	{
 		SnowTrail.particleSystem.Pause();
 		CurrentSpeed = 0f;
-		storedForced = mRigidbody.velocity;
+		storedVelocity = mRigidbody.velocity;
 		mRigidbody.isKinematic = true;
 		airTrailTime = AirTrail.time;
 		AirTrail.time = Mathf.Infinity; // Pausing TrailRenderer keeps the trail in-game.
@@ -184,7 +184,7 @@ public class SkierController : MonoBehaviour
 	{
 		SnowTrail.particleSystem.Play();
 		mRigidbody.isKinematic = false;
-		mRigidbody.velocity = storedForced;
+		mRigidbody.velocity = storedVelocity;
 		AirTrail.time = airTrailTime;
 		AirTrail.transform.parent.animation.enabled = true;
 		sc_AudioManager.UnPauseAudio();
