@@ -56,7 +56,7 @@ public class MountainManager : MonoBehaviour {
 	// Retrieve the width of the mountains in the scene
 	private float GetMountainWidth() {
 		
-		// otherCenter and otherExtents hold each other mountain's bounds, to check if the mountains are all the same size in the environment
+		// otherCenter and otherExtents take the bounds of each further mountain in turn, to check if the mountains are all the same size in the environment
 		float otherCenter;
 		float otherExtents = 0;
 		
